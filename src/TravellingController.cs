@@ -37,6 +37,7 @@ public class TravellingController : MonoBehaviour
 
     private int currentDots = 1;
     private bool drawDotsLoop = true;
+    private IEnumerator dots;
 
     /// <summary>
     /// Entry 10 must stay last and at index 10, matching the dysentery check in CheckForEvent.
@@ -79,7 +80,8 @@ public class TravellingController : MonoBehaviour
         Callback = callback;
         TravellingDesc.text = "The trip is uneventful...so far...";
         TravellingDaysLeft.text = "Days Left: " + daysLeft;
-        StartCoroutine(StartDots());
+        dots = StartDots();
+        StartCoroutine(dots);
         RootMenu.enabled = true;
     }
 
@@ -128,9 +130,9 @@ public class TravellingController : MonoBehaviour
     private void StopDots()
     {
         drawDotsLoop = false;
-        // Stopping relies on drawDotsLoop; the loop exits at its next check, up to one second
-        // later.
-        StopCoroutine(StartDots());
+        // Stops the running loop itself, so that a voyage begun within a second of arriving does
+        // not run a second loop beside its own.
+        StopCoroutine(dots);
     }
 
     private void FinishDay()
