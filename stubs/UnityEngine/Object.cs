@@ -52,6 +52,12 @@ namespace UnityEngine
             Destroy(obj);
         }
 
+        // The components of that type on active objects.
+        public static T[] FindObjectsOfType<T>() where T : Component
+        {
+            return PlayerLoop.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<T>()).ToArray();
+        }
+
         public static void DontDestroyOnLoad(Object target)
         {
             GameObject gameObject = target as GameObject ?? ((Component)target).gameObject;
@@ -124,7 +130,7 @@ namespace UnityEngine
         }
     }
 
-    public class Transform
+    public class Transform : IEnumerable
     {
         internal readonly List<Transform> children = new List<Transform>();
         private Transform parentTransform;
@@ -149,6 +155,11 @@ namespace UnityEngine
                 parentTransform = value;
                 parentTransform?.children.Add(this);
             }
+        }
+
+        public IEnumerator GetEnumerator()
+        {
+            return children.GetEnumerator();
         }
     }
 
