@@ -25,9 +25,12 @@ public class GameData : MonoBehaviour {
     void Awake()
     {
         //MAKE GAMEDATA PERSIST D:
-        if (gameData == null)
+        if (gameData != this)
         {
-            // The first instance persists across scene loads and alone seeds the starting stats.
+            // Each scene load's instance takes the place of the one kept from before, so a restart
+            // begins a new game with the starting stats.
+            if (gameData != null)
+                Destroy(gameData.gameObject);
             DontDestroyOnLoad(gameObject);
             gameData = this;
 
@@ -44,10 +47,6 @@ public class GameData : MonoBehaviour {
 
             this.Missions = new List<Mission>();
             this.CompletedMissions = new List<int>();
-        }
-        else if (gameData != this)
-        {
-            Destroy(gameData);
         }
     }
 

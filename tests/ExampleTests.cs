@@ -19,7 +19,6 @@ public class ExampleTests
 
     static void NewGame(int seed = QuietSeas)
     {
-        GameData.gameData = null;
         Random.InitState(seed);
         Host.Start();
     }
@@ -203,6 +202,23 @@ public class ExampleTests
 
         Assert.True(Shown("GameOverScreen"));
         Assert.Equal(reason, Text("GameOverDesc"));
+    }
+
+    [Fact]
+    public void RestartAfterGameOverBeginsANewGame()
+    {
+        NewGame();
+        Data.Morale = 0;
+        Host.Run(Host.FrameTime);
+        Assert.True(Shown("GameOverScreen"));
+
+        Click("RestartButton");
+
+        Assert.False(Shown("GameOverScreen"));
+        Assert.Equal("Morale: Excellent! :D", Text("HUD_Morale"));
+        Assert.Equal("Rations: 10 Days", Text("HUD_Rations"));
+        Click("Victoria");
+        Assert.Equal("Fort Victoria", Text("PortNameText"));
     }
 
     [Fact]
