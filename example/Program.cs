@@ -96,10 +96,11 @@ public static class Host
             GameObject item = child.gameObject;
             if (!item.activeSelf) continue;
             Button button = item.GetComponent<Button>();
+            Text text = item.GetComponent<Text>();
             if (button)
                 screen.AppendLine("  [" + item.name + "] " + button.GetComponentInChildren<Text>().text + (button.enabled ? "" : "  (switched off)"));
-            else if (item.GetComponent<Text>())
-                screen.AppendLine("  " + item.GetComponent<Text>().text?.Replace("\n", "\n  "));
+            else if (text)
+                screen.AppendLine("  " + text.text?.Replace("\n", "\n  "));
         }
     }
 }

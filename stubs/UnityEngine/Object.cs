@@ -107,11 +107,6 @@ namespace UnityEngine
             return component;
         }
 
-        public T AddComponent<T>() where T : Component
-        {
-            return (T)AddComponent(typeof(T));
-        }
-
         public T GetComponent<T>()
         {
             return components.OfType<T>().FirstOrDefault();
@@ -175,7 +170,6 @@ namespace UnityEngine
         public override string name
         {
             get { return gameObject.name; }
-            set { gameObject.name = value; }
         }
 
         public T GetComponent<T>()
