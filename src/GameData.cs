@@ -25,12 +25,9 @@ public class GameData : MonoBehaviour {
     void Awake()
     {
         //MAKE GAMEDATA PERSIST D:
-        if (gameData != this)
+        if (gameData == null)
         {
-            // Each scene load's instance takes the place of the one kept from before, so a restart
-            // begins a new game with the starting stats.
-            if (gameData != null)
-                Destroy(gameData.gameObject);
+            // The first instance persists across scene loads and alone seeds the starting stats.
             DontDestroyOnLoad(gameObject);
             gameData = this;
 
@@ -47,6 +44,10 @@ public class GameData : MonoBehaviour {
 
             this.Missions = new List<Mission>();
             this.CompletedMissions = new List<int>();
+        }
+        else if (gameData != this)
+        {
+            Destroy(gameObject);
         }
     }
 

@@ -39,6 +39,7 @@ public class GameOverController : MonoBehaviour {
     private void RestartScene()
     {
         // Loads the map scene again. This canvas is hidden in Start.
+        Destroy(GameData.gameData.gameObject);
         SceneManager.LoadScene("MapView");
         this.GameOverScreen.enabled = false;
     }

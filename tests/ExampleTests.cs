@@ -3,6 +3,7 @@ using System.Reflection;
 using Assets.Pixelation.Example.Scripts;
 using Assets.Pixelation.Scripts;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
@@ -20,6 +21,8 @@ public class ExampleTests
     static void NewGame(int seed = QuietSeas)
     {
         Random.InitState(seed);
+        // A new run keeps nothing from the last one.
+        if (Data) Object.Destroy(Data.gameObject);
         Host.Start();
     }
 
@@ -208,6 +211,12 @@ public class ExampleTests
     public void RestartAfterGameOverBeginsANewGame()
     {
         NewGame();
+        // A scene load keeps the game's data; only a restart drops it.
+        GameData kept = Data;
+        SceneManager.LoadScene("MapView");
+        Host.Run(Host.FrameTime);
+        Assert.True(Data == kept && Data);
+
         Data.Morale = 0;
         Host.Run(Host.FrameTime);
         Assert.True(Shown("GameOverScreen"));

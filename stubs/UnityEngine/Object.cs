@@ -9,6 +9,7 @@ namespace UnityEngine
 {
     public enum HideFlags { None, DontSave, HideAndDontSave }
 
+#pragma warning disable CS0660, CS0661 // Equals stays the reference's own, as lists need.
     public class Object
     {
         internal bool destroyed;
@@ -26,6 +27,17 @@ namespace UnityEngine
         public static implicit operator bool(Object exists)
         {
             return (object)exists != null && !exists.destroyed;
+        }
+
+        // A destroyed object equals null, as the engine's own objects compare.
+        public static bool operator ==(Object x, Object y)
+        {
+            return x ? (object)x == y : !y;
+        }
+
+        public static bool operator !=(Object x, Object y)
+        {
+            return !(x == y);
         }
 
         public static void Destroy(Object obj)
