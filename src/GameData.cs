@@ -87,9 +87,9 @@ public class GameData : MonoBehaviour {
         // crew with 2 rations leaves 0 rations and morale -3. A fed day gives +5.
         if (this.Crew > this.Rations)
         {
-            int tmp = (int)(this.Crew - this.Rations);
+            int unfedCrew = (int)(this.Crew - this.Rations);
             this.Rations = 0;
-            ChangeMorale(-tmp);
+            ChangeMorale(-unfedCrew);
         }
         else
         {
