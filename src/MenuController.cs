@@ -541,18 +541,18 @@ public class MenuController : MonoBehaviour
 
     void AddCrewButtonClick()
     {
-        // The integer Range excludes its upper bound, so num is 0 to 4 and is also the number of
-        // crew hired. Values 2 and 3 share one message.
-        int num = Random.Range(0, 5);
-        if(num == 0)
+        // The integer Range excludes its upper bound, so 0 to 4 crew are hired. Values 2 and 3
+        // share one message.
+        int hiredCrew = Random.Range(0, 5);
+        if(hiredCrew == 0)
         {
             TavernDesc.text = "You ask around, but are unable to find any worthy seadogs to join your crew within the Tavern";
         }
-        else if(num == 1)
+        else if(hiredCrew == 1)
         {
             TavernDesc.text = "After asking around for a while, you manage to find one strapping young lad to join your crew";
         }
-        else if(num < 4)
+        else if(hiredCrew < 4)
         {
             TavernDesc.text = "After asking around for a while, you run into a few seasoned sailors who immediately sign on to your crew";
         }
@@ -561,8 +561,8 @@ public class MenuController : MonoBehaviour
             TavernDesc.text = "You sit down at the bar and quickly become good friends with a group of young men. Enamored by your tales of exploration and adventure, they all quickly sign on for your next voyage";
         }
 
-        // The cast cannot wrap, because num is never negative.
-        GameData.gameData.Crew += (uint)num;
+        // The cast cannot wrap, because hiredCrew is never negative.
+        GameData.gameData.Crew += (uint)hiredCrew;
         // Hiring is allowed once per port visit and is reset in TavernButtonClick.
         AddCrewButton.enabled = false;
     }
@@ -572,17 +572,17 @@ public class MenuController : MonoBehaviour
         // The bet is taken first, so each branch adds back the gross payout. The chances are 60%
         // to lose 10, 20% to break even, and 20% to net 15.
         GameData.gameData.ModifyDoubloons(-10);
-        int num = Random.Range(0, 100);
-        if(num < 60)
+        int roll = Random.Range(0, 100);
+        if(roll < 60)
         {
             TavernDesc.text = "Bad luck! You lose your Doubloons to a one-eyed, elderly fur trapper";
         }
-        else if(num >= 60 && num < 80)
+        else if(roll >= 60 && roll < 80)
         {
             GameData.gameData.ModifyDoubloons(10);
             TavernDesc.text = "You manage to do just well enough to recover your hard-earned Doubloons";
         }
-        else if(num >= 80 && num < 100)
+        else if(roll >= 80 && roll < 100)
         {
             GameData.gameData.ModifyDoubloons(25);
             TavernDesc.text = "Well done! You more than double your original bet";
