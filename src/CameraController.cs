@@ -14,7 +14,7 @@ public class CameraController : MonoBehaviour
     float leftBound;
     float topBound;
     float bottomBound;
-    SpriteRenderer spriteBounds;
+    SpriteRenderer mapRenderer;
 
     void Start()
     {
@@ -27,16 +27,16 @@ public class CameraController : MonoBehaviour
         // aspect.
         var horzSize = vertSize * Screen.width / Screen.height;
 
-        spriteBounds = GameObject.Find("MapBG").GetComponentInChildren<SpriteRenderer>();
+        mapRenderer = GameObject.Find("MapBG").GetComponentInChildren<SpriteRenderer>();
 
         
         // Limits for the camera centre use only the sprite size, so they are symmetric about the
         // world origin. For example, a 40-wide map with horzSize 8.9 allows x from -11.1 to 11.1.
-        leftBound = horzSize - spriteBounds.sprite.bounds.size.x / 2;
-        rightBound = spriteBounds.sprite.bounds.size.x / 2 - horzSize;
+        leftBound = horzSize - mapRenderer.sprite.bounds.size.x / 2;
+        rightBound = mapRenderer.sprite.bounds.size.x / 2 - horzSize;
 
-        bottomBound = vertSize - spriteBounds.sprite.bounds.size.y / 2;
-        topBound = spriteBounds.sprite.bounds.size.y / 2 - vertSize;
+        bottomBound = vertSize - mapRenderer.sprite.bounds.size.y / 2;
+        topBound = mapRenderer.sprite.bounds.size.y / 2 - vertSize;
 
     }
 
