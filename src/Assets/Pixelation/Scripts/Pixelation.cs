@@ -17,16 +17,14 @@ namespace Assets.Pixelation.Scripts
 
         void OnRenderImage(RenderTexture source, RenderTexture destination)
         {
-            var curr = Camera.main;
-            var ratio = curr.aspect;
             // Width always gets BlockCount blocks and height is divided by the main camera's
             // aspect, so blocks stay square. For example, 128 at 16:9 gives 128 x 72 blocks, each
             // 1/128 x 1/72 in UV.
-            var vec2 = new Vector2(BlockCount, BlockCount / ratio);
-            var temp = new Vector2(1.0f / vec2.x, 1.0f / vec2.y);
+            var blockCount = new Vector2(BlockCount, BlockCount / Camera.main.aspect);
+            var blockSize = new Vector2(1.0f / blockCount.x, 1.0f / blockCount.y);
 
-            material.SetVector("BlockCount", vec2);
-            material.SetVector("BlockSize", temp);
+            material.SetVector("BlockCount", blockCount);
+            material.SetVector("BlockSize", blockSize);
 
             Graphics.Blit(source, destination, material);
 
